@@ -1,0 +1,118 @@
+using UnityEngine;
+using TMPro;
+using UnityEngine.UI;
+
+public class HugeWeedScript : MonoBehaviour
+{
+    public Camera mainCamera;
+    public Canvas cnvas;
+    public TextMeshProUGUI hugeBudTMP;
+    public int hugeButzPoints;
+    public bool firsthit;
+    public float timeToDestroy;
+    public GameObject fruitSlicedPrefab2;
+    public float startForce2;
+    float z2, x2, y2;
+    Rigidbody2D rb2;
+    TextMeshProUGUI hugeBudTMP2;
+    public Vector3 hugestay;
+    public GameObject hugeWeedPS, hugeWeedTouchedPS, littleWeed;
+
+    void Start()
+    {
+        mainCamera = Camera.main;
+        timeToDestroy = 3f;
+        firsthit = false;
+        // The int overload of Random.Range excludes the maximum, so this always gives 13, and the
+        // spins range from -150 to 149.
+        startForce2 = Random.Range(13, 14);
+        x2 = Random.Range(-150, 150);
+        y2 = Random.Range(-150, 150);
+        z2 = Random.Range(-150, 150);
+        rb2 = GetComponent<Rigidbody2D>();
+        rb2.AddForce(transform.up * startForce2, ForceMode2D.Impulse);
+    }
+
+    void Update()
+    {
+        timeToDestroy -= Time.deltaTime;
+        if (firsthit == true)
+        {
+            // Once hit, the huge bud is pinned where it was hit and gravity is removed, so
+            // repeated swipes keep it in place.
+            rb2.transform.position = hugestay;
+            rb2.gravityScale = 0;
+        }
+        if (transform.position.y < -10)
+        {
+            GM.endgame = true;
+
+            Destroy(gameObject);
+        }
+        // The camera follows the bud above y = -3 and zooms in by 0.01 per frame down to size 4
+        // after the first hit; 0.2 s before it bursts the camera goes back to (0,0,-10) at size 5.
+        if (transform.position.y > -3)
+        {
+            mainCamera.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, mainCamera.transform.position.z);
+        }
+        transform.Rotate(x2 * Time.deltaTime, y2 * Time.deltaTime, z2 * Time.deltaTime);
+        if (firsthit == true)
+        {
+            hugeBudTMP2.text = "+" + hugeButzPoints;
+            if (mainCamera.orthographicSize > 4)
+            {
+                mainCamera.orthographicSize = mainCamera.orthographicSize - 0.01f;
+            }
+        }
+        if (timeToDestroy < 0.2f)
+        {
+            mainCamera.transform.position = new Vector3(0, 0, -10);
+            mainCamera.orthographicSize = 5;
+        }
+        if (timeToDestroy < 0)
+        {
+
+            Vector3 direction = (transform.position - transform.position).normalized;
+            Quaternion rotation = Quaternion.identity;
+
+            GameObject slicedTomato = Instantiate(fruitSlicedPrefab2, transform.position, rotation);
+            GameObject weedps = Instantiate(hugeWeedPS, transform.position, rotation);
+            Destroy(weedps, 2);
+            Destroy(slicedTomato, 5);
+
+            Destroy(gameObject);
+        }
+    }
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if (col.tag == "Blade")
+        {
+            if (firsthit == false)
+            {
+                // The floating score label is created only on the first hit and is then updated
+                // each frame with the hit count.
+                hugeBudTMP2 = Instantiate(hugeBudTMP);
+                hugeBudTMP2.transform.SetParent(FindObjectOfType<Canvas>().transform, false);
+                hugeBudTMP2.rectTransform.position = new Vector2(Blade.mouseplace.x, Blade.mouseplace.y);
+                Destroy(hugeBudTMP2, 4f);
+            }
+
+            GM.hitinghugebutz = true;
+            firsthit = true;
+            hugestay = transform.position;
+            GM.startedCombo = true;
+            hugeButzPoints += 1;
+
+            Vector3 direction = (transform.position - transform.position).normalized;
+            Quaternion rotation = Quaternion.identity;
+
+            GameObject slicedTomato = Instantiate(littleWeed, transform.position, rotation);
+
+            GameObject weedps = Instantiate(hugeWeedTouchedPS, transform.position, rotation);
+            Destroy(weedps, 1);
+            // Each hit shrinks the bud by 3%, e.g. after 10 hits it is about 0.97^10 ≈ 74% of its
+            // size.
+            gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x * 0.97f, gameObject.transform.localScale.y * 0.97f, gameObject.transform.localScale.z * 0.97f);
+        }
+    }
+}
