@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MovingToStages : MonoBehaviour
 {
-    
+    [SerializeField]
     GameObject powerStore;
     [SerializeField]
     GameObject[] Levels;

@@ -1,0 +1,13 @@
+namespace UnityEngine.PostProcessing
+{
+    public static class GraphicsUtils
+    {
+        public static void Destroy(Object obj)
+        {
+            if (obj != null)
+            {
+                Object.DestroyImmediate(obj);
+            }
+        }
+    }
+}
