@@ -23,11 +23,14 @@ public static class Player
         Input.mouseHeld = false;
     }
 
-    /// <summary>Presses and releases the left button at a world point, a frame each.</summary>
+    /// <summary>
+    /// Presses and releases the left button at a world point, a frame each; the press frame is
+    /// one physics step long, so the scripts that read the press in FixedUpdate see it.
+    /// </summary>
     public static void ClickAt(Vector3 world)
     {
         HoldAt(world);
-        Engine.Frame(Step);
+        Engine.Frame(Time.fixedDeltaTime / Time.timeScale);
         Release();
         Engine.Frame(Step);
     }

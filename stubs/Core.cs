@@ -268,7 +268,7 @@ namespace UnityEngine
 
     public class Transform : Component, IEnumerable
     {
-        internal readonly List<Transform> children = new List<Transform>();
+        internal List<Transform> children = new List<Transform>();
         internal Transform parentTransform;
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
@@ -825,7 +825,7 @@ namespace UnityEngine
                 {
                     Transform t = (Transform)cc;
                     copy.transformComponent = t;
-                    t.children.Clear();
+                    t.children = new List<Transform>();
                     t.parentTransform = null;
                 }
                 MonoBehaviour mb = cc as MonoBehaviour;
