@@ -684,7 +684,7 @@ namespace UnityEngine
 
         static void RunInvokes()
         {
-            foreach (PendingCall call in invokes.FindAll(c => c.at <= Time.time + 1e-6f))
+            foreach (PendingCall call in invokes.FindAll(c => c.at <= Time.time + 1e-4f))
             {
                 invokes.Remove(call);
                 if (call.target != null)
@@ -715,7 +715,7 @@ namespace UnityEngine
         {
             foreach (Coroutine c in coroutines.ToArray())
             {
-                if (!c.stopped && c.frameStarted < frameCount && c.resumeAt <= Time.time + 1e-6f)
+                if (!c.stopped && c.frameStarted < frameCount && c.resumeAt <= Time.time + 1e-4f)
                 {
                     Step(c);
                 }
@@ -725,7 +725,7 @@ namespace UnityEngine
 
         static void RunDestroys()
         {
-            foreach (KeyValuePair<Object, float> d in destroyQueue.FindAll(d => d.Value <= Time.time + 1e-6f))
+            foreach (KeyValuePair<Object, float> d in destroyQueue.FindAll(d => d.Value <= Time.time + 1e-4f))
             {
                 destroyQueue.Remove(d);
                 DestroyNow(d.Key);
