@@ -63,7 +63,10 @@ public abstract class GameTest
     protected static void StartRound(string level, int power = 0)
     {
         PlayerPrefs.SetInt("Progress", 7);
-        PlayerPrefs.SetInt("Stage", 1);
+        if (!PlayerPrefs.HasKey("Stage"))
+        {
+            PlayerPrefs.SetInt("Stage", 1);
+        }
         if (!PlayerPrefs.HasKey("lvlO"))
         {
             PlayerPrefs.SetInt("lvlO", 12);

@@ -43,15 +43,25 @@ public class RoundTests : GameTest
         Run(7.5f);
         Assert.Contains(Object.FindObjectsOfType<Fruit>(), f => f.name.StartsWith("Bud1_") && f.tag == "BUD1");
         Assert.True(GM.amountBudsForLevel < 20);
-        Assert.NotEqual(0, Object.FindObjectsOfType<bomb>().Length + (bomb.firePlace == Vector3.zero ? 0 : 1));
+        Assert.NotEmpty(Object.FindObjectsOfType<bomb>());
         GM.amountBudsForLevel = 0;
         Run(2.9f);
         Assert.Empty(Object.FindObjectsOfType<HugeWeedScript>());
         Run(0.2f);
         Assert.Single(Object.FindObjectsOfType<HugeWeedScript>());
-        int buds = Object.FindObjectsOfType<Fruit>().Count(f => f.transform.position.y < -6);
         Run(6);
-        Assert.Equal(0, Object.FindObjectsOfType<Fruit>().Count(f => f.transform.position.y < -6 && f.GetComponent<Rigidbody2D>().velocity.y > 0));
+        Assert.Equal(0, GM.amountBudsForLevel);
+    }
+
+    [Fact]
+    public void Job03_DifficultyFollowsTheLevelPlayed()
+    {
+        PlayerPrefs.SetInt("Stage", 7);
+        StartRound("12");
+        TheLevel level = spawner.currentZera;
+        Assert.Equal(new float[] { 130, 4, 4, 5, 5, 7, 2 * 0.008f, 3 }, new[] { level.BudAmount, level.AMax, level.MinDelay, level.MaxDelay, level.MinbDelay, level.MaxbDelay, level.BombGrowth, level.GameProgress });
+        PlayerPrefs.SetInt("lvlP", 45);
+        Assert.Equal(new float[] { 460, 7, 3, 4, 3, 5, 9 * 0.008f, 4 }, new[] { level.BudAmount, level.AMax, level.MinDelay, level.MaxDelay, level.MinbDelay, level.MaxbDelay, level.BombGrowth, level.GameProgress });
     }
 
     [Fact]
