@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, DontSave = 52 }
+    public enum HideFlags { None, DontSave = 52 }
 
     public class Object
     {
@@ -250,11 +250,6 @@ namespace UnityEngine
             return go.GetComponent<T>();
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return go.GetComponentsInChildren<T>(includeInactive);
-        }
-
         // Called once when the component is added, for the parts it brings with it.
         internal virtual void OnAdded()
         {
@@ -266,7 +261,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal List<Transform> children = new List<Transform>();
         internal Transform parentTransform;
@@ -352,11 +347,6 @@ namespace UnityEngine
         public void Translate(float x, float y, float z)
         {
             position = position + rotation * new Vector3(x, y, z);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return new List<Transform>(children).GetEnumerator();
         }
     }
 
@@ -914,7 +904,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, UpArrow, DownArrow, LeftArrow, RightArrow, Space }
+    public enum KeyCode { None, UpArrow, DownArrow }
 
     /// <summary>Input as the host sets it: the mouse in pixels, the left button and the held keys.</summary>
     public static class Input

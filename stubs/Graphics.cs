@@ -123,7 +123,6 @@ namespace UnityEngine
                 }
                 return instance;
             }
-            set { instance = sharedMaterial = value; }
         }
 
         internal override void OnCloned()

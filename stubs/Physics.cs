@@ -5,8 +5,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode2D { Impulse }
+    public enum ForceMode { Acceleration }
 
     public class Rigidbody2D : Component
     {
@@ -16,7 +16,7 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            velocity = velocity + (mode == ForceMode2D.Impulse ? force : force * Time.fixedDeltaTime);
+            velocity = velocity + force;
         }
 
         internal void Step(float dt)

@@ -80,10 +80,6 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
         public UnityEvent onClick = new UnityEvent();
 
         internal override void OnAdded()
