@@ -238,6 +238,11 @@ public static class Scenes
         manager.stageEvvozo = Objs("StageMarker", 10, null, true);
         manager.musicgame = Obj("FarmMusic");
         manager.AllMyLevels = Obj("AllMyLevels");
+        UnityAction[] powerPicks = { manager.onClick1, manager.onClick2, manager.onClick3, manager.onClick4, manager.onClick5, manager.onClick6 };
+        for (int i = 0; i < 6; i++)
+        {
+            Btn("PowerButton" + (i + 1), canvas, powerPicks[i]);
+        }
 
         GameObject[][] buds = new GameObject[6][];
         GameObject[] huges = new GameObject[6];

@@ -80,13 +80,11 @@ public class MapTests : GameTest
         Click("Cube (8)");
         Assert.Equal(0, PlayerPrefs.GetInt("myPower"));
         Assert.Equal(Color.white, Obj("Cube (9)").GetComponent<Renderer>().material.color);
-        Farmmanager manager = Object.FindObjectOfType<Farmmanager>();
         FarmButtons buttons = Obj("Back").GetComponent<FarmButtons>();
-        System.Action[] onClick = { manager.onClick1, manager.onClick2, manager.onClick3, manager.onClick4, manager.onClick5, manager.onClick6 };
         System.Action[] setPower = { buttons.SetPower1, buttons.SetPower2, buttons.SetPower3, buttons.SetPower4, buttons.SetPower5, buttons.SetPower6 };
         for (int i = 5; i >= 0; i--)
         {
-            onClick[i]();
+            Assert.True(Scenes.Press("PowerButton" + (i + 1)));
             Assert.Equal(i, PlayerPrefs.GetInt("myPower"));
             PlayerPrefs.SetInt("myPower", 9);
             setPower[i]();
