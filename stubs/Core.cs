@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -62,15 +61,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            List<T> found = new List<T>();
-            foreach (GameObject go in Engine.SceneObjects())
-            {
-                if (go.activeInHierarchy)
-                {
-                    found.AddRange(go.GetComponentsInChildren<T>(false).Where(c => ((Component)(object)c).go == go));
-                }
-            }
-            return found.ToArray();
+            return Engine.Components<T>().ToArray();
         }
 
         public static void DestroyImmediate(Object obj)
@@ -80,20 +71,8 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject go in Engine.SceneObjects())
-            {
-                if (go.activeInHierarchy)
-                {
-                    foreach (Component c in go.components)
-                    {
-                        if (c is T && (!(c is Behaviour) || ((Behaviour)c).enabled))
-                        {
-                            return (T)(Object)c;
-                        }
-                    }
-                }
-            }
-            return null;
+            List<T> found = Engine.Components<T>();
+            return found.Count > 0 ? found[0] : null;
         }
     }
 
@@ -464,7 +443,7 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> SceneObjects()
         {
-            return objects.FindAll(o => !o.isAsset && !o.destroyed);
+            return objects.FindAll(o => !o.destroyed);
         }
 
         /// <summary>Loads a scene now, as the engine does at its start.</summary>
@@ -533,17 +512,12 @@ namespace UnityEngine
             loading = false;
             foreach (GameObject go in SceneObjects())
             {
-                if (go.activeInHierarchy)
-                {
-                    foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(false))
-                    {
-                        AwakeBehaviour(mb);
-                    }
-                }
+                AwakeHierarchy(go);
             }
         }
 
-        internal static List<T> Components<T>() where T : Component
+        // The components of type T on active scene objects, leaving out disabled behaviours.
+        internal static List<T> Components<T>() where T : Object
         {
             List<T> found = new List<T>();
             foreach (GameObject go in SceneObjects())
@@ -554,7 +528,7 @@ namespace UnityEngine
                     {
                         if (c is T && (!(c is Behaviour) || ((Behaviour)c).enabled))
                         {
-                            found.Add((T)c);
+                            found.Add((T)(Object)c);
                         }
                     }
                 }
