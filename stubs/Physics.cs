@@ -190,7 +190,7 @@ namespace UnityEngine
                 {
                     foreach (Collider2D col in colliders)
                     {
-                        if (col.gameObject.activeInHierarchy && Overlap(col, ps.transform.position, ps.collisionRadius))
+                        if (Overlap(col, ps.transform.position, ps.collisionRadius))
                         {
                             Engine.SendMessage(col.gameObject, "OnParticleCollision", ps.gameObject);
                         }
