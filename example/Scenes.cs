@@ -23,6 +23,7 @@ public static class Scenes
         if (!installed)
         {
             installed = true;
+            Engine.scenesInBuild.AddRange(new[] { "Menu", "farm", "main" });
             SceneManager.sceneLoaded += (scene, mode) => Build(scene.name);
         }
     }
@@ -34,11 +35,11 @@ public static class Scenes
         return named.TryGetValue(name, out go) && go != null ? go : GameObject.Find(name);
     }
 
-    /// <summary>A player's click on a UI button: only a shown button takes it.</summary>
+    /// <summary>A player's click on a UI button: only a shown button whose image is a raycast target takes it.</summary>
     public static bool Press(string name)
     {
         GameObject go = Find(name);
-        if (go == null || !go.activeInHierarchy)
+        if (go == null || !go.activeInHierarchy || !go.GetComponent<Image>().raycastTarget)
         {
             return false;
         }
@@ -255,7 +256,7 @@ public static class Scenes
             }
             huges[p] = prefabs["HugeBud" + (p + 1)];
         }
-        for (int n = 1; n <= 12; n++)
+        for (int n = 1; n <= 60; n++)
         {
             GameObject level = Clickable("" + n, manager.AllMyLevels.transform, -6 + 2.4f * ((n - 1) % 6), 0.5f, "LVLS");
             level.AddComponent<FarmButtons>();
@@ -309,7 +310,7 @@ public static class Scenes
         face.rightButton2 = right;
         face.leftButton2 = left;
         face.pots = Objs("Pot", 2, null, true);
-        face.trainingBut = Obj("Training");
+        face.trainingBut = timed;
         face.handTouchGround = Obj("Hand", null, 0, 0, false);
         Obj("BudLearning").AddComponent<BudLearning>();
 

@@ -410,6 +410,9 @@ namespace UnityEngine
         internal static bool loading;
         static bool cloning;
         internal static string pendingScene;
+
+        /// <summary>The scenes of the build, which the host lists as the build settings would.</summary>
+        public static readonly List<string> scenesInBuild = new List<string>();
         static float fixedAccumulator;
         static GameObject hovered;
 

@@ -81,10 +81,24 @@ namespace UnityEngine
         internal override float WorldRadius { get { return radius * Math.Max(Math.Abs(transform.lossyScale.x), Math.Abs(transform.lossyScale.y)); } }
     }
 
-    /// <summary>Particles drawn as nothing; with a collision radius they hit every 2D collider within it.</summary>
+    /// <summary>
+    /// Particles drawn as nothing; with a collision radius they hit every 2D collider within it,
+    /// from the physics step after the system was made, as its particles need time to leave it.
+    /// </summary>
     public class ParticleSystem : Component
     {
         public float collisionRadius;
+        internal int madeInStep;
+
+        internal override void OnAdded()
+        {
+            madeInStep = Physics.steps;
+        }
+
+        internal override void OnCloned()
+        {
+            madeInStep = Physics.steps;
+        }
     }
 
     public class Collision
@@ -112,6 +126,7 @@ namespace UnityEngine
     public static class Physics
     {
         static readonly HashSet<KeyValuePair<Collider2D, Collider2D>> touching = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
+        internal static int steps;
 
         public static bool Raycast(Ray ray, out RaycastHit hit)
         {
@@ -154,6 +169,7 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
+            steps++;
             foreach (Rigidbody2D rb in Engine.Components<Rigidbody2D>())
             {
                 rb.Step(dt);
@@ -186,7 +202,7 @@ namespace UnityEngine
             touching.UnionWith(now);
             foreach (ParticleSystem ps in Engine.Components<ParticleSystem>())
             {
-                if (ps.collisionRadius > 0)
+                if (ps.collisionRadius > 0 && ps.madeInStep < steps)
                 {
                     foreach (Collider2D col in colliders)
                     {

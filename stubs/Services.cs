@@ -22,10 +22,11 @@ namespace UnityEngine.SceneManagement
         }
 
         // The load happens at the end of the frame: every scene object is destroyed and
-        // sceneLoaded lets the host build the named scene.
+        // sceneLoaded lets the host build the named scene. As in Unity, the name matches a scene
+        // of the build without regard to case.
         public static void LoadScene(string sceneName)
         {
-            Engine.pendingScene = sceneName;
+            Engine.pendingScene = Engine.scenesInBuild.Find(s => string.Equals(s, sceneName, System.StringComparison.OrdinalIgnoreCase)) ?? sceneName;
         }
 
         internal static void Loaded(string sceneName)

@@ -51,10 +51,18 @@ public class MapTests : GameTest
     [Fact]
     public void Job15_ArrowsPageBySixWithinBoundsAndBackGoesToTheMenu()
     {
+        PlayerPrefs.SetInt("lvlO", 13);
+        PlayerPrefs.SetInt("lvl13", 3);
         LoadMap();
         Click("RightButton");
         Assert.Equal(7, PlayerPrefs.GetInt("Stage"));
         Assert.True(Shown(7) && !Shown(1));
+        Click("RightButton");
+        Assert.True(Shown(13) && Shown(18) && !Shown(12) && !Shown(19));
+        Assert.Equal("Level 13", Text("Title13"));
+        Assert.Equal("Locked", Text("Title14"));
+        Assert.True(Obj("Star13_2").activeSelf);
+        Click("LeftButton");
         Click("LeftButton");
         Click("LeftButton");
         Assert.Equal(1, PlayerPrefs.GetInt("Stage"));
@@ -147,7 +155,7 @@ public class MapTests : GameTest
     {
         Load("farm");
         Assert.Equal(1, PlayerPrefs.GetInt("Progress"));
-        Assert.False(Obj("AllMyLevels").activeSelf || Obj("Back").activeSelf || Obj("RightButton").activeSelf);
+        Assert.False(Obj("AllMyLevels").activeSelf || Obj("Back").activeSelf || Obj("RightButton").activeSelf || Obj("Timed").activeSelf);
         List<int> steps = new List<int> { 1 };
         List<string> sentences = new List<string>();
         bool bombWarning = false;
@@ -177,7 +185,7 @@ public class MapTests : GameTest
         Engine.Frame(Step);
         Assert.Equal(1, PlayerPrefs.GetInt("Stage"));
         Assert.True(Obj("AllMyLevels").activeSelf && Shown(1) && Shown(6) && !Shown(7));
-        Assert.True(Obj("Back").activeSelf && Obj("RightButton").activeSelf && Obj("LeftButton").activeSelf);
+        Assert.True(Obj("Back").activeSelf && Obj("RightButton").activeSelf && Obj("LeftButton").activeSelf && Obj("Timed").activeSelf);
         Assert.False(Obj("Face").activeSelf || Obj("TutorialBomb").activeSelf);
     }
 

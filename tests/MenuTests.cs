@@ -119,7 +119,7 @@ public class MenuTests : GameTest
         }
         Assert.True(Scenes.Press("TestUrSkillsUI"));
         Assert.True(FruitMenuScript.isOpen && Obj("TestUrSkillsBack").activeSelf);
-        Assert.False(Clickable("Upgrade"));
+        Assert.False(Scenes.Press("Upgrade") || Scenes.Press("GoToWork"));
         Vector3 home = Obj("Zippo Lighter ").transform.position;
         Click("Zippo Lighter ");
         Assert.Equal("Combo Master \n 5 Combo!", Text("AchievementTitle"));
@@ -131,7 +131,8 @@ public class MenuTests : GameTest
         Assert.False(Obj("AchievementCover").activeSelf);
         Assert.True(Scenes.Press("TestUrSkillsBack"));
         Assert.False(FruitMenuScript.isOpen || Obj("TestUrSkillsBack").activeSelf);
-        Assert.True(Clickable("Upgrade") && Clickable("GoToWork"));
+        Assert.True(Scenes.Press("GoToWork") && Scenes.Press("Upgrade"));
+        Assert.True(Object.FindObjectOfType<FruitMenuScript>().moveDoor);
     }
 
     [Fact]
@@ -149,13 +150,16 @@ public class MenuTests : GameTest
     [Fact]
     public void Job27_MenuScriptCreatesHighScoreKeysAndLoadsMainAfterASecond()
     {
+        // The round's spawner starts from the last level clicked, so a level is played first.
+        StartRound("1");
         LoadMenu();
         Assert.True(PlayerPrefs.HasKey("HighScoreClassic") && PlayerPrefs.HasKey("HighScoreArcade"));
         MenuScript.changeToMain = true;
         Run(0.95f);
         Assert.Equal("Menu", Player.Scene);
         Run(0.1f);
-        Assert.Equal("Main", Player.Scene);
+        Assert.Equal("main", Player.Scene);
+        Assert.True(Object.FindObjectOfType<GM>() != null && Object.FindObjectOfType<spawner>() != null);
     }
 
     [Fact]

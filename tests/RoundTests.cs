@@ -282,13 +282,24 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job10_Bud5IsCutByPot2PSParticles()
+    public void Job10_Bud5SpecialCutCutsTheBudsInReachOfItsPot2PSParticlesOnce()
     {
         QuietRound(4);
-        GameObject bud = Spawn(spawner.MyFruit[0], 0.5f, 0);
-        Spawn(Bud().Pot2PS, 0, 0);
-        Assert.True(bud == null);
-        Assert.Equal(1, PlayerPrefs.GetInt("CutedBuds"));
+        GameObject[] buds = new GameObject[0];
+        int before = 0;
+        for (int i = 0; i < 60 && GameObject.Find("Pot2PS(Clone)") == null; i++)
+        {
+            foreach (GameObject bud in buds)
+            {
+                Object.Destroy(bud);
+            }
+            before = PlayerPrefs.GetInt("CutedBuds");
+            buds = new[] { Spawn(spawner.MyFruit[0], -1, 1), Spawn(spawner.MyFruit[1], 1, 1), Spawn(spawner.MyFruit[2], 0, 1) };
+            Cut(buds[2]);
+        }
+        Run(0.1f);
+        Assert.Equal(before + 3, PlayerPrefs.GetInt("CutedBuds"));
+        Assert.True(buds[0] == null && buds[1] == null);
     }
 
     [Fact]
