@@ -7,13 +7,18 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// The start: loads "Menu" and plays a first launch as a new player, with the mouse alone: Go to
 /// work, the tutorial on the map, then level 1 until the end of the round and back to the map.
+/// With "parts" it runs the package scripts instead (Parts).
 /// </summary>
 public static class Program
 {
     static readonly Vector3 Nowhere = new Vector3(0, -2.5f, 0);
 
-    public static int Main()
+    public static int Main(string[] args)
     {
+        if (args.Length > 0 && args[0] == "parts")
+        {
+            return Parts.Play();
+        }
         UnityEngine.Random.InitState(7);
         Scenes.Install();
         SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("== scene " + scene.name);

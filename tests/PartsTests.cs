@@ -9,11 +9,8 @@ public class PartsTests : GameTest
     [Fact]
     public void Job31_ArrowKeysSpinTheWheelAndItsClampedMotionGoesToTheMaterial()
     {
-        GameObject wheel = new GameObject("Wheel");
-        wheel.AddComponent<Rigidbody>().useGravity = false;
-        ExampleWheelController controller = wheel.AddComponent<ExampleWheelController>();
-        controller.acceleration = 50;
-        controller.motionVectorRenderer = wheel.AddComponent<MeshRenderer>();
+        ExampleWheelController controller = Parts.MakeWheel();
+        GameObject wheel = controller.gameObject;
         int motion = Shader.PropertyToID("_MotionAmount");
         Input.keysHeld.Add(KeyCode.UpArrow);
         Engine.Run(0.2f);
