@@ -88,12 +88,7 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float collisionRadius;
-        internal int madeInStep;
-
-        internal override void OnAdded()
-        {
-            madeInStep = Physics.steps;
-        }
+        internal int madeInStep = Physics.steps;
 
         internal override void OnCloned()
         {
