@@ -77,13 +77,13 @@ public class AchievementScript : MonoBehaviour
         }
     }
 
-    void FixedUpdate()
+    void Update()
     {
 
         ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
         // The flag is cleared as soon as an item is hit. This keeps a held button from re-running
-        // this on later steps.
+        // this on later frames.
         if (Input.GetMouseButton(0) && FruitMenuScript.isOpen && isLookingAtAchiv)
         {
 

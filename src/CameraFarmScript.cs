@@ -16,7 +16,7 @@ public class CameraFarmScript : MonoBehaviour
         }
 
         x = 0f;
-        GetComponent<Camera>().rect = new Rect(x, camera3.transform.position.y, 1, 1);
+        camera3.rect = new Rect(x, 0, 1, 1);
 
     }
     void Update()

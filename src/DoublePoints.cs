@@ -15,8 +15,8 @@ public class DoublePoints : MonoBehaviour
     void Update()
     {
         // Pull toward the Gravity effect while GM.PS4TIMER is at most 5 and GM.PS4happend is set.
-        // Physics is halted and the item steps 0.1 on both axes per frame. Gravity stays at zero
-        // even after the pull ends.
+        // Physics is halted and the item steps 0.1 on both axes per frame. Gravity returns after
+        // the pull ends.
         if (ShouldgoPS4 == true && GM.PS4TIMER <= 5 && GM.PS4happend == true)
         {
             colidedWithPS4 = true;
@@ -53,6 +53,10 @@ public class DoublePoints : MonoBehaviour
                     gameObject.transform.position = new Vector3(gameObject.transform.position.x - 0.1f, gameObject.transform.position.y - 0.1f, 0);
                 }
             }
+        }
+        else if (ShouldgoPS4 == true)
+        {
+            rb.gravityScale = 1f;
         }
 
         // While GM.bombedBomb is true, every pickup of this kind is removed.

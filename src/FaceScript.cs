@@ -158,9 +158,10 @@ public class FaceScript : MonoBehaviour
             StartCoroutine(TypeText());
             wonTheLevel = true;
         }
-        // wonTheLevel is not cleared here, so every later click repeats this block.
         if (Input.GetMouseButtonDown(0) && wonTheLevel)
         {
+            wonTheLevel = false;
+            faceText.text = string.Empty;
             starsAfterLvl.SetActive(false);
             talkingBut.gameObject.SetActive(false);
             faceText.gameObject.SetActive(false);
@@ -272,10 +273,9 @@ public class FaceScript : MonoBehaviour
             PlayerPrefs.SetInt("Progress", 7);
 
         }
-        // lostTheLevel is only reset in Start, so every later click repeats this block.
         if (Input.GetMouseButtonDown(0) && lostTheLevel)
         {
-            
+            lostTheLevel = false;
             faceText.text = string.Empty;
             talkingBut.gameObject.SetActive(false);
             faceText.gameObject.SetActive(false);

@@ -15,8 +15,7 @@ public class Freeze : MonoBehaviour
     void Update()
     {
         // While GM.PS4TIMER is at most 5 and GM.PS4happend is set, physics is stopped. The item
-        // steps 0.1 per axis each frame toward the captured point. Gravity is never restored
-        // afterwards.
+        // steps 0.1 per axis each frame toward the captured point. Afterwards gravity returns.
         if (ShouldgoPS4 == true && GM.PS4TIMER <= 5 && GM.PS4happend == true)
         {
             colidedWithPS4 = true;
@@ -53,6 +52,10 @@ public class Freeze : MonoBehaviour
                     gameObject.transform.position = new Vector3(gameObject.transform.position.x - 0.1f, gameObject.transform.position.y - 0.1f, 0);
                 }
             }
+        }
+        else if (ShouldgoPS4 == true)
+        {
+            rb.gravityScale = 1f;
         }
 
         // Every freeze pickup is destroyed while GM.bombedBomb is true.

@@ -233,11 +233,15 @@ public class Fruit : MonoBehaviour
         }
     }
     /// <summary>
-    /// Cuts the bud: a combo starting from 0 is flagged, the saved cut count grows, and the object
-    /// is destroyed at the end of this frame.
+    /// Cuts the bud once: a combo starting from 0 is flagged, the saved cut count grows, and the
+    /// object is destroyed at the end of this frame.
     /// </summary>
     void OnHit()
     {
+        if (isSliced)
+        {
+            return;
+        }
         isSliced = true;
         if (GM.combo == 0)
         {

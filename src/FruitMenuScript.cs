@@ -57,6 +57,7 @@ public class FruitMenuScript : MonoBehaviour
 
     public GameObject[] particleSystems = new GameObject[7];
     public TextMeshProUGUI MusiconOff;
+    bool clicked;
 
     // Start is called before the first frame update
     void Start()
@@ -292,6 +293,14 @@ public class FruitMenuScript : MonoBehaviour
         timeToBuyFirstItem.SetActive(true);
     }
     /// <summary>
+    /// A click is read once per frame and kept for the next physics step, since a frame can run
+    /// none.
+    /// </summary>
+    void Update()
+    {
+        clicked |= Input.GetMouseButtonDown(0);
+    }
+    /// <summary>
     /// Runs per physics step, so the door moves 0.1 units per step rather than per rendered frame.
     /// </summary>
     void FixedUpdate()
@@ -312,7 +321,7 @@ public class FruitMenuScript : MonoBehaviour
 
         // At Progress 9, the first click while the buy prompt is visible opens the shop on the
         // cheapest paid power and closes the tutorial.
-        if (Input.GetMouseButtonDown(0) && PlayerPrefs.GetInt("Progress") == 9)
+        if (clicked && PlayerPrefs.GetInt("Progress") == 9)
         {
             if (timeToBuyFirstItem.activeInHierarchy)
             {
@@ -322,6 +331,7 @@ public class FruitMenuScript : MonoBehaviour
                 FaceHelp.SetActive(false);
             }
         }
+        clicked = false;
 
         // Progress 8 is moved to 9 at once so the tutorial starts only one time.
         if (PlayerPrefs.GetInt("Progress") == 8)

@@ -169,15 +169,17 @@ public class GM : MonoBehaviour
         AfterBomb();
         Blading();
 
-        // The three power-up timers run again inside the GameMode 2 block, so in timed mode they
-        // advance twice per frame and each lasts about half as long in real time.
+        // The three power-up timers run once per frame; in timed mode, after GameMode2.
         if (PlayerPrefs.GetInt("GameMode") == 1)
         {
             GameMode1();
         }
-        StartSativa();
-        StartFreezing();
-        DoublePointsTimer();
+        if (PlayerPrefs.GetInt("GameMode") != 2)
+        {
+            StartSativa();
+            StartFreezing();
+            DoublePointsTimer();
+        }
         if (PlayerPrefs.GetInt("GameMode") == 2)
         {
             GameMode2();

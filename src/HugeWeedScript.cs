@@ -94,7 +94,7 @@ public class HugeWeedScript : MonoBehaviour
                 hugeBudTMP2 = Instantiate(hugeBudTMP);
                 hugeBudTMP2.transform.SetParent(FindObjectOfType<Canvas>().transform, false);
                 hugeBudTMP2.rectTransform.position = new Vector2(Blade.mouseplace.x, Blade.mouseplace.y);
-                Destroy(hugeBudTMP2, 4f);
+                Destroy(hugeBudTMP2.gameObject, 4f);
             }
 
             GM.hitinghugebutz = true;

@@ -50,6 +50,10 @@ public class Sativa : MonoBehaviour
                 }
             }
         }
+        else if (ShouldgoPS4)
+        {
+            rb.gravityScale = 1;
+        }
         if (GM.bombedBomb)
         {
             Destroy(gameObject);

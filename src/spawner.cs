@@ -303,6 +303,7 @@ public class spawner : MonoBehaviour
             {
                 currentZera.AMax += 1;
             }
+            acount++;
             
 
 

@@ -79,11 +79,30 @@ public abstract class GameTest
     }
 
     /// <summary>A round in which the spawner has stopped, for items placed by hand.</summary>
-    protected static void QuietRound(int power = 0)
+    protected static void QuietRound(int power = 0, string level = "1")
     {
-        StartRound("1", power);
+        StartRound(level, power);
         GM.isButs = true;
         Engine.Frame(Step);
+    }
+
+    static readonly FieldInfo physicsSteps = typeof(Physics).GetField("steps", BindingFlags.Static | BindingFlags.NonPublic);
+
+    /// <summary>
+    /// Clicks as a player at 250 frames a second does: the press frame falls between two physics
+    /// steps, so no FixedUpdate runs in it.
+    /// </summary>
+    protected static void ClickBetweenSteps(Vector3 world)
+    {
+        int steps = (int)physicsSteps.GetValue(null);
+        while ((int)physicsSteps.GetValue(null) == steps)
+        {
+            Engine.Frame(0.004f);
+        }
+        Player.HoldAt(world);
+        Engine.Frame(0.004f);
+        Player.Release();
+        Engine.Frame(0.004f);
     }
 
     protected static spawner Spawner { get { return UnityEngine.Object.FindObjectOfType<spawner>(); } }

@@ -217,6 +217,7 @@ public class MapTests : GameTest
         Player.ClickAt(new Vector3(0, -2.5f, 0));
         Assert.False(Obj("StarsAfterLevel").activeSelf || Obj("FaceText").activeSelf || FaceScript.faceTime);
         Assert.True(Obj("AllMyLevels").activeSelf);
+        Assert.Equal("", Text("FaceText"));
     }
 
     [Fact]
@@ -257,9 +258,13 @@ public class MapTests : GameTest
         camera.position = new Vector3(-2, 0, -10);
         Engine.Frame(Step);
         Assert.Equal(-2 + 10 * Step, camera.position.x, 3);
+        camera.position = new Vector3(0, 1, -10);
         Camera.main.rect = new Rect(5, 5, 1, 1);
         camera.GetComponent<CameraFarmScript>().ResetCamera();
-        Assert.Equal(0, Camera.main.rect.x);
+        Assert.Equal(new Rect(0, 0, 1, 1), Camera.main.rect);
+        Camera.main.rect = new Rect(5, 5, 1, 1);
+        new GameObject().AddComponent<CameraFarmScript>().ResetCamera();
+        Assert.Equal(new Rect(0, 0, 1, 1), Camera.main.rect);
     }
 
     [Fact]

@@ -97,7 +97,8 @@ public class MenuTests : GameTest
         Assert.False(Obj("BuyPrompt").activeSelf);
         Run(0.2f);
         Assert.True(Obj("BuyPrompt").activeSelf);
-        Player.ClickAt(new Vector3(0, -3, 0));
+        ClickBetweenSteps(new Vector3(0, -3, 0));
+        Engine.Frame(Step);
         Assert.StartsWith("Create a Gravity zone", Text("PowerInfo"));
         Assert.True(Obj("BuyPower").activeSelf && Object.FindObjectOfType<FruitMenuScript>().moveDoor);
         Assert.False(Obj("BuyPrompt").activeSelf || Obj("FaceHelp").activeSelf);
@@ -121,7 +122,7 @@ public class MenuTests : GameTest
         Assert.True(FruitMenuScript.isOpen && Obj("TestUrSkillsBack").activeSelf);
         Assert.False(Scenes.Press("Upgrade") || Scenes.Press("GoToWork"));
         Vector3 home = Obj("Zippo Lighter ").transform.position;
-        Click("Zippo Lighter ");
+        ClickBetweenSteps(home);
         Assert.Equal("Combo Master \n 5 Combo!", Text("AchievementTitle"));
         Assert.Equal(new Vector3(10.21f, 0.22f, -6.23f), Obj("Zippo Lighter ").transform.localPosition);
         Assert.True(Obj("AchievementCover").activeSelf);

@@ -239,6 +239,15 @@ public class RoundTests : GameTest
     }
 
     [Fact]
+    public void Job09_PowerUpsLastAsLongInTimedMode()
+    {
+        QuietRound(0, "Timed");
+        Cut(Spawn(Spawner.doublePointsPrefab, 0, 0));
+        Run(6.5f);
+        Assert.True(GM.DoublePoints);
+    }
+
+    [Fact]
     public void Job10_Bud2SpecialCutStartsAGravityZoneThatPullsBuds()
     {
         QuietRound(1);
@@ -253,6 +262,12 @@ public class RoundTests : GameTest
         Assert.Equal(0, bud.GetComponent<Rigidbody2D>().gravityScale);
         Run(0.2f);
         Assert.True(Vector3.Distance(bud.transform.position, zone.transform.position) < 0.5f);
+        Rigidbody2D freeze = Spawn(Spawner.freezePrefab, zone.transform.position.x - 1.5f, zone.transform.position.y - 1).GetComponent<Rigidbody2D>();
+        Engine.Frame(Step);
+        Assert.Equal(0, freeze.gravityScale);
+        Player.RunUntil(() => !GM.PS4happend, 8, "end of the pull");
+        Engine.Frame(Step);
+        Assert.Equal(1, freeze.gravityScale);
     }
 
     [Fact]
