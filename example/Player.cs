@@ -25,7 +25,7 @@ public static class Player
 
     /// <summary>
     /// Presses and releases the left button at a world point, a frame each; the press frame is
-    /// one physics step long, so the scripts that read the press in FixedUpdate see it.
+    /// one physics step long.
     /// </summary>
     public static void ClickAt(Vector3 world)
     {

@@ -408,8 +408,7 @@ public class RoundTests : GameTest
     public void Job13_EndOfRoundShowsLabelsPaysCountsAndContinuesToTheMap()
     {
         PlayerPrefs.SetInt("lvlO", 1);
-        StartRound("1");
-        GM.isButs = true;
+        QuietRound();
         EndRound(10, 2, 4);
         Run(0.55f);
         Assert.Equal("SCORE: 10", GameObject.Find("ScoreLabel(Clone)").GetComponent<TextMeshProUGUI>().text);
@@ -438,9 +437,8 @@ public class RoundTests : GameTest
     public void Job13_ReplayUnlocksNothingAndEveryThirdWinTriesAnAd()
     {
         PlayerPrefs.SetInt("AdTime", 2);
-        StartRound("1");
+        QuietRound();
         PlayerPrefs.SetInt("lvlO", 5);
-        GM.isButs = true;
         EndRound(0, 0, 0);
         Run(0.1f);
         Assert.Equal(5, PlayerPrefs.GetInt("lvlO"));
@@ -451,8 +449,7 @@ public class RoundTests : GameTest
     public void Job13_RichPlayerAtProgressSevenContinuesToTheMenu()
     {
         PlayerPrefs.SetInt("Money", 60);
-        StartRound("1");
-        GM.isButs = true;
+        QuietRound();
         EndRound(0, 0, 0);
         Player.RunUntil(() => GameObject.Find("Continue(Clone)") != null, 5, "Continue");
         Scenes.Press("Continue(Clone)");
