@@ -21,7 +21,7 @@ public class GM : MonoBehaviour
     public static bool firePSW;
     public static float afterBomb;
     public static bool bombedBomb;
-    public static int i = 0;
+    public static int lastWonLevel = 0;
     public static bool icePSW;
     public static bool sativaPSW;
     public GameObject SativaPS2;
@@ -321,7 +321,7 @@ public class GM : MonoBehaviour
                                             {
                                                 PlayerPrefs.SetInt("lvlO", PlayerPrefs.GetInt("lvlP") + 1);
                                             }
-                                            i = PlayerPrefs.GetInt("lvlP");
+                                            lastWonLevel = PlayerPrefs.GetInt("lvlP");
                                         }
                                         PlayerPrefs.SetInt("AdTime", PlayerPrefs.GetInt("AdTime") + 1);
                                         // AdTime starts at 1 and goes up once per cleared level,
@@ -338,7 +338,7 @@ public class GM : MonoBehaviour
                                         FaceScript.faceTime = true;
                                         // Stores the lives left under the played level's number as
                                         // its key.
-                                        PlayerPrefs.SetInt("" + i, life);
+                                        PlayerPrefs.SetInt("" + lastWonLevel, life);
                                     }
                                 }
                             }

@@ -44,22 +44,22 @@ public class LvlsScript : MonoBehaviour
         
 
         // int.Parse throws if the object name is not a whole number.
-        if (int.Parse(gameObject.name) == GM.i)
+        if (int.Parse(gameObject.name) == GM.lastWonLevel)
         {
             
             // Only a missing or lower saved count is replaced, so the best result is kept. Saved 2
             // with new 3 gives 3, and new 1 leaves 2.
             if (!PlayerPrefs.HasKey("lvl" + gameObject.name))
             {
-                Debug.Log("Got In" + GM.i);
+                Debug.Log("Got In" + GM.lastWonLevel);
                 PlayerPrefs.SetInt("lvl" + gameObject.name,
-            PlayerPrefs.GetInt("" + GM.i));
+            PlayerPrefs.GetInt("" + GM.lastWonLevel));
             }
-            else if (PlayerPrefs.GetInt("lvl" + gameObject.name) < PlayerPrefs.GetInt("" + GM.i))
+            else if (PlayerPrefs.GetInt("lvl" + gameObject.name) < PlayerPrefs.GetInt("" + GM.lastWonLevel))
             {
-                Debug.Log("Got In" + GM.i);
+                Debug.Log("Got In" + GM.lastWonLevel);
                 PlayerPrefs.SetInt("lvl" + gameObject.name,
-            PlayerPrefs.GetInt("" + GM.i));
+            PlayerPrefs.GetInt("" + GM.lastWonLevel));
             }
         }
         // "lvlO" defaults to 1, so level 1 is always open.

@@ -201,7 +201,7 @@ public class TheLevel : MonoBehaviour
 			// "myPower" must index both huges and fruitsByPower, so it must lie from 0 to 5.
 			spawner.Huge = huges[PlayerPrefs.GetInt("myPower")];
 			PlayerPrefs.SetInt("GameMode", 2);
-			spawner.currentZera = gameObject.GetComponent<TheLevel>();
+			spawner.currentLevel = gameObject.GetComponent<TheLevel>();
 			spawner.MyFruit = fruitsByPower[PlayerPrefs.GetInt("myPower")];
 			SceneManager.LoadScene("main");
         }
@@ -212,7 +212,7 @@ public class TheLevel : MonoBehaviour
 			PlayerPrefs.SetInt("lvlP", int.Parse(gameObject.name));
 			spawner.Huge = huges[PlayerPrefs.GetInt("myPower")];
 			PlayerPrefs.SetInt("GameMode", 1);
-			spawner.currentZera = gameObject.GetComponent<TheLevel>();
+			spawner.currentLevel = gameObject.GetComponent<TheLevel>();
 			spawner.MyFruit = fruitsByPower[PlayerPrefs.GetInt("myPower")];
 			SceneManager.LoadScene("main");
 		}

@@ -45,7 +45,7 @@ public class WeightScript : MonoBehaviour
         scales.text = weight.ToString();
     }
 
-    public static void halahKsesa()
+    public static void ResetWeight()
     {
         weight = 0;
         scales.text = weight.ToString();

@@ -12,7 +12,7 @@ public class spawner : MonoBehaviour
 	/// Assigned by TheLevel.OnMouseDown, together with MyFruit and Huge, before the main scene
 	/// loads; Start reads it at once.
 	/// </summary>
-	public static TheLevel currentZera;
+	public static TheLevel currentLevel;
 	public GameObject StormPS;
 
     public static bool PS6DEATH;
@@ -54,7 +54,7 @@ public class spawner : MonoBehaviour
 	{
         HugeAppeared = false;
 
-        GM.amountBudsForLevel = currentZera.BudAmount;
+        GM.amountBudsForLevel = currentLevel.BudAmount;
         StartCoroutine(StartGame());
         hugecome = false;
 	}
@@ -237,7 +237,7 @@ public class spawner : MonoBehaviour
 
                 
 				// The integer upper bound is exclusive: with AMax 3 a batch holds 1 or 2 items.
-				a = UnityEngine.Random.Range(1, currentZera.AMax);
+				a = UnityEngine.Random.Range(1, currentLevel.AMax);
 
                 int chanceFor3 = UnityEngine.Random.Range(0, 30);
                 // Only rolls of 28 or 29 pass, a 2 in 30 chance of a batch of 0 to 9.
@@ -270,7 +270,7 @@ public class spawner : MonoBehaviour
 			}
 
 
-			float delay = UnityEngine.Random.Range(currentZera.MinDelay, currentZera.MaxDelay);
+			float delay = UnityEngine.Random.Range(currentLevel.MinDelay, currentLevel.MaxDelay);
 			yield return new WaitForSeconds(delay);
 
 
@@ -297,27 +297,27 @@ public class spawner : MonoBehaviour
 
         while (true)
         {
-            yield return new WaitForSeconds(currentZera.GameProgress);
+            yield return new WaitForSeconds(currentLevel.GameProgress);
 
             if (acount % 2 == 0)
             {
-                currentZera.AMax += 1;
+                currentLevel.AMax += 1;
             }
             acount++;
             
 
 
             // MinDelay is reduced only while above 0.5 and MaxDelay only while above 4.
-            if (currentZera.MinDelay > 0.5f)
+            if (currentLevel.MinDelay > 0.5f)
             {
-                currentZera.MinDelay -= currentZera.DelayGrowth;
+                currentLevel.MinDelay -= currentLevel.DelayGrowth;
             }
-            if (currentZera.MaxDelay > 4f)
+            if (currentLevel.MaxDelay > 4f)
             {
-                currentZera.MaxDelay -= currentZera.DelayGrowth;
+                currentLevel.MaxDelay -= currentLevel.DelayGrowth;
             }
-            currentZera.MinbDelay -= currentZera.BombGrowth;
-            currentZera.MaxbDelay -= currentZera.BombGrowth;
+            currentLevel.MinbDelay -= currentLevel.BombGrowth;
+            currentLevel.MaxbDelay -= currentLevel.BombGrowth;
 
             
         }
@@ -329,7 +329,7 @@ public class spawner : MonoBehaviour
     {
         while (true)
         {
-            float delay = UnityEngine.Random.Range(currentZera.MinbDelay, currentZera.MaxbDelay);
+            float delay = UnityEngine.Random.Range(currentLevel.MinbDelay, currentLevel.MaxbDelay);
             yield return new WaitForSeconds(delay);
             ActualSpawn(bombPrefab);
         }

@@ -130,7 +130,7 @@ public class MapTests : GameTest
     {
         PlayerPrefs.SetInt("lvl1", 2);
         PlayerPrefs.SetInt("1", 1);
-        GM.i = 1;
+        GM.lastWonLevel = 1;
         LoadMap();
         Assert.Equal(2, PlayerPrefs.GetInt("lvl1"));
         PlayerPrefs.SetInt("1", 3);

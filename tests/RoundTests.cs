@@ -15,7 +15,7 @@ public class RoundTests : GameTest
         StartRound("3", 2);
         Assert.Equal(3, PlayerPrefs.GetInt("lvlP"));
         Assert.Equal(1, PlayerPrefs.GetInt("GameMode"));
-        Assert.Equal("3", spawner.currentZera.name);
+        Assert.Equal("3", spawner.currentLevel.name);
         Assert.All(spawner.MyFruit, f => Assert.Equal("BUD3", f.tag));
         Assert.Equal("HugeBud3", spawner.Huge.name);
         Engine.Frame(Step);
@@ -58,7 +58,7 @@ public class RoundTests : GameTest
     {
         PlayerPrefs.SetInt("Stage", 7);
         StartRound("12");
-        TheLevel level = spawner.currentZera;
+        TheLevel level = spawner.currentLevel;
         Assert.Equal(new float[] { 130, 4, 4, 5, 5, 7, 2 * 0.008f, 3 }, new[] { level.BudAmount, level.AMax, level.MinDelay, level.MaxDelay, level.MinbDelay, level.MaxbDelay, level.BombGrowth, level.GameProgress });
         PlayerPrefs.SetInt("lvlP", 45);
         Assert.Equal(new float[] { 460, 7, 3, 4, 3, 5, 9 * 0.008f, 4 }, new[] { level.BudAmount, level.AMax, level.MinDelay, level.MaxDelay, level.MinbDelay, level.MaxbDelay, level.BombGrowth, level.GameProgress });
