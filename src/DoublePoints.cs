@@ -94,8 +94,8 @@ public class DoublePoints : MonoBehaviour
         {
             Vector3 direction = (other.transform.position - transform.position).normalized;
             Quaternion myRotation = Quaternion.LookRotation(direction);
-            var fr = Instantiate(doubleparts, transform.position, myRotation);
-            Destroy(fr, 3f);
+            var pieces = Instantiate(doubleparts, transform.position, myRotation);
+            Destroy(pieces, 3f);
             OnHit();
         }
 
@@ -120,8 +120,8 @@ public class DoublePoints : MonoBehaviour
         {
             Vector3 direction = (col.transform.position - transform.position).normalized;
             Quaternion myRotation = Quaternion.LookRotation(direction);
-            var fr = Instantiate(doubleparts, transform.position, myRotation);
-            Destroy(fr, 3f);
+            var pieces = Instantiate(doubleparts, transform.position, myRotation);
+            Destroy(pieces, 3f);
             OnHit();
         }
 

@@ -89,8 +89,8 @@ public class Sativa : MonoBehaviour
             Vector3 direction = (other.transform.position - transform.position).normalized;
             Quaternion rotation = Quaternion.LookRotation(direction);
 
-            GameObject slicedTomato = Instantiate(sativaSlicedPrefab1, transform.position, rotation);
-            Destroy(slicedTomato, 3f);
+            GameObject slicedSativa = Instantiate(sativaSlicedPrefab1, transform.position, rotation);
+            Destroy(slicedSativa, 3f);
 
             OnHit();
         }
@@ -114,8 +114,8 @@ public class Sativa : MonoBehaviour
             Vector3 direction = (col.transform.position - transform.position).normalized;
             Quaternion rotation = Quaternion.LookRotation(direction);
 
-            GameObject slicedTomato = Instantiate(sativaSlicedPrefab1, transform.position, rotation);
-            Destroy(slicedTomato, 3f);
+            GameObject slicedSativa = Instantiate(sativaSlicedPrefab1, transform.position, rotation);
+            Destroy(slicedSativa, 3f);
 
             OnHit();
         }
