@@ -108,9 +108,9 @@ public class Fruit : MonoBehaviour
                         {
                             // The direction is from the bud to itself, so it is a zero vector and
                             // the rotation comes out as identity.
-                            var rotation = (gameObject.transform.position - transform.position).normalized;
-                            var quaternion = Quaternion.LookRotation(rotation);
-                            var fruitBlade = Instantiate(fruitSlicedPrefab, transform.position, quaternion);
+                            var direction = (gameObject.transform.position - transform.position).normalized;
+                            var quaternion = Quaternion.LookRotation(direction);
+                            Instantiate(fruitSlicedPrefab, transform.position, quaternion);
 
                             GameObject ps = Instantiate(budCutedPS, transform.position, Quaternion.Euler(0, 90, 0));
                             Destroy(ps, 3);
@@ -259,9 +259,9 @@ public class Fruit : MonoBehaviour
     {
         if (gameObject.tag == "BUD5")
         {
-            var rotation = (other.transform.position - transform.position).normalized;
-            var quaternion = Quaternion.LookRotation(rotation);
-            var fruitBlade = Instantiate(fruitSlicedPrefab, transform.position, quaternion);
+            var direction = (other.transform.position - transform.position).normalized;
+            var quaternion = Quaternion.LookRotation(direction);
+            Instantiate(fruitSlicedPrefab, transform.position, quaternion);
             GameObject ps = Instantiate(budCutedPS, transform.position, quaternion);
             Destroy(ps, 0.6f);
 
@@ -282,9 +282,9 @@ public class Fruit : MonoBehaviour
         if (col.tag == "Blade")
         {
 
-            var rotation = (col.transform.position - transform.position).normalized;
-            var quaternion = Quaternion.LookRotation(rotation);
-            var fruitBlade = Instantiate(fruitSlicedPrefab, transform.position, quaternion);
+            var direction = (col.transform.position - transform.position).normalized;
+            var quaternion = Quaternion.LookRotation(direction);
+            Instantiate(fruitSlicedPrefab, transform.position, quaternion);
             if (gameObject.tag == "BUD4")
             {
                 GameObject ps = Instantiate(budCutedPS, transform.position, budCutedPS.transform.rotation);

@@ -410,7 +410,7 @@ public class GM : MonoBehaviour
                     }
                     if (combo > comboBonusI)
                     {
-                        comboBonusI = (int)combo;
+                        comboBonusI = combo;
                     }
                     comboAmountI++;
                     myComboo.text = "COMBO +" + combo;

@@ -72,13 +72,12 @@ public class HugeWeedScript : MonoBehaviour
         if (timeToDestroy < 0)
         {
 
-            Vector3 direction = (transform.position - transform.position).normalized;
             Quaternion rotation = Quaternion.identity;
 
-            GameObject slicedTomato = Instantiate(fruitSlicedPrefab2, transform.position, rotation);
+            GameObject slicedBud = Instantiate(fruitSlicedPrefab2, transform.position, rotation);
             GameObject weedps = Instantiate(hugeWeedPS, transform.position, rotation);
             Destroy(weedps, 2);
-            Destroy(slicedTomato, 5);
+            Destroy(slicedBud, 5);
 
             Destroy(gameObject);
         }
@@ -103,10 +102,9 @@ public class HugeWeedScript : MonoBehaviour
             GM.startedCombo = true;
             hugeButzPoints += 1;
 
-            Vector3 direction = (transform.position - transform.position).normalized;
             Quaternion rotation = Quaternion.identity;
 
-            GameObject slicedTomato = Instantiate(littleWeed, transform.position, rotation);
+            Instantiate(littleWeed, transform.position, rotation);
 
             GameObject weedps = Instantiate(hugeWeedTouchedPS, transform.position, rotation);
             Destroy(weedps, 1);

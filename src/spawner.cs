@@ -348,11 +348,9 @@ public class spawner : MonoBehaviour
             yield return new WaitForSeconds(delay);
             ActualSpawn(freezePrefab);
 
-			int rnd = 4;
-
 			// spawnDel is shared with SpawnFruits, so the four follow-up fruits start from its
 			// current value, 0.6 s apart; it is zeroed afterwards.
-			for (int j = 0; j < rnd; j++, spawnDel += .6f)
+			for (int j = 0; j < 4; j++, spawnDel += .6f)
 			{
 				StartCoroutine(del());
 
@@ -434,7 +432,7 @@ public class spawner : MonoBehaviour
             // started.
             for (int j = 0; j <= randomAmount; j++)
             {
-                GameObject g2 = Instantiate(SpawnableObject, new Vector3(UnityEngine.Random.Range(-7.5f, 7.5f), -6.32f, 0f), Quaternion.Euler(0, 0, 0));
+                Instantiate(SpawnableObject, new Vector3(UnityEngine.Random.Range(-7.5f, 7.5f), -6.32f, 0f), Quaternion.Euler(0, 0, 0));
             }
             yield return new WaitForSeconds(UnityEngine.Random.Range(10, 30));
         }
