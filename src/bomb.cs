@@ -68,9 +68,6 @@ public class bomb : MonoBehaviour
                 {
                     GM.life--;
                 }
-                if (PlayerPrefs.GetInt("GameMode") == 2)
-                {
-                }
             }
 
         }

@@ -151,15 +151,7 @@ public class spawner : MonoBehaviour
         // no buds left.
         if(GM.GM2Timer <=0 && hugecome == false || hugecome == false && GM.amountBudsForLevel <= 0)
         {
-			if(PlayerPrefs.GetInt("GameMode") == 1)
-			{
-				hugecome = true;
-			}
-			else
-			{
-				hugecome = true;
-			}
-			
+			hugecome = true;
 		}
 
 
