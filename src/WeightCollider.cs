@@ -69,10 +69,10 @@ public class WeightCollider : MonoBehaviour
             {
                
                 scoreJar.GetComponent<TMPro.TMP_Text>().text = GM.points.ToString() + "G";
-                GameObject prefepopupObj = Instantiate(JarAnimation);
-                GameObject starsani = Instantiate(jarStars);
-                Destroy(starsani, 1);
-                Destroy(prefepopupObj, 2f);
+                GameObject jarPopup = Instantiate(JarAnimation);
+                GameObject stars = Instantiate(jarStars);
+                Destroy(stars, 1);
+                Destroy(jarPopup, 2f);
                 for (int l = 0; l < JarBuds.Length; l++)
                 {
                     JarBuds[l].SetActive(false);

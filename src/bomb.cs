@@ -53,8 +53,8 @@ public class bomb : MonoBehaviour
         {
 
             firePlace = transform.position;
-            var Stars = Instantiate(bombPS, firePlace, bombPS.transform.rotation);
-            Destroy(Stars, 1f);
+            var blast = Instantiate(bombPS, firePlace, bombPS.transform.rotation);
+            Destroy(blast, 1f);
             GM.afterBomb = 0;
             blowup = true;
             Destroy(gameObject, 0.2f);

@@ -119,8 +119,8 @@ public class spawner : MonoBehaviour
 			{
 				PS6DEATH = true;
 				PS6TIME = 0f;
-                GameObject p7 = Instantiate(PS6NINJA);
-				Destroy(p7, 3);
+                GameObject ninjaPS = Instantiate(PS6NINJA);
+				Destroy(ninjaPS, 3);
 				PS6timer = UnityEngine.Random.Range(3, 8);
 			}
 			else 
