@@ -12,9 +12,9 @@ public class HugeWeedScript : MonoBehaviour
     public float timeToDestroy;
     public GameObject fruitSlicedPrefab2;
     public float startForce2;
-    float z2, x2, y2;
-    Rigidbody2D rb2;
-    TextMeshProUGUI hugeBudTMP2;
+    float z, x, y;
+    Rigidbody2D rb;
+    TextMeshProUGUI hugeBudLabel;
     public Vector3 hugestay;
     public GameObject hugeWeedPS, hugeWeedTouchedPS, littleWeed;
 
@@ -26,11 +26,11 @@ public class HugeWeedScript : MonoBehaviour
         // The int overload of Random.Range excludes the maximum, so this always gives 13, and the
         // spins range from -150 to 149.
         startForce2 = Random.Range(13, 14);
-        x2 = Random.Range(-150, 150);
-        y2 = Random.Range(-150, 150);
-        z2 = Random.Range(-150, 150);
-        rb2 = GetComponent<Rigidbody2D>();
-        rb2.AddForce(transform.up * startForce2, ForceMode2D.Impulse);
+        x = Random.Range(-150, 150);
+        y = Random.Range(-150, 150);
+        z = Random.Range(-150, 150);
+        rb = GetComponent<Rigidbody2D>();
+        rb.AddForce(transform.up * startForce2, ForceMode2D.Impulse);
     }
 
     void Update()
@@ -40,8 +40,8 @@ public class HugeWeedScript : MonoBehaviour
         {
             // Once hit, the huge bud is pinned where it was hit and gravity is removed, so
             // repeated swipes keep it in place.
-            rb2.transform.position = hugestay;
-            rb2.gravityScale = 0;
+            rb.transform.position = hugestay;
+            rb.gravityScale = 0;
         }
         if (transform.position.y < -10)
         {
@@ -55,10 +55,10 @@ public class HugeWeedScript : MonoBehaviour
         {
             mainCamera.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, mainCamera.transform.position.z);
         }
-        transform.Rotate(x2 * Time.deltaTime, y2 * Time.deltaTime, z2 * Time.deltaTime);
+        transform.Rotate(x * Time.deltaTime, y * Time.deltaTime, z * Time.deltaTime);
         if (firsthit == true)
         {
-            hugeBudTMP2.text = "+" + hugeButzPoints;
+            hugeBudLabel.text = "+" + hugeButzPoints;
             if (mainCamera.orthographicSize > 4)
             {
                 mainCamera.orthographicSize = mainCamera.orthographicSize - 0.01f;
@@ -90,10 +90,10 @@ public class HugeWeedScript : MonoBehaviour
             {
                 // The floating score label is created only on the first hit and is then updated
                 // each frame with the hit count.
-                hugeBudTMP2 = Instantiate(hugeBudTMP);
-                hugeBudTMP2.transform.SetParent(FindObjectOfType<Canvas>().transform, false);
-                hugeBudTMP2.rectTransform.position = new Vector2(Blade.mouseplace.x, Blade.mouseplace.y);
-                Destroy(hugeBudTMP2.gameObject, 4f);
+                hugeBudLabel = Instantiate(hugeBudTMP);
+                hugeBudLabel.transform.SetParent(FindObjectOfType<Canvas>().transform, false);
+                hugeBudLabel.rectTransform.position = new Vector2(Blade.mouseplace.x, Blade.mouseplace.y);
+                Destroy(hugeBudLabel.gameObject, 4f);
             }
 
             GM.hitinghugebutz = true;

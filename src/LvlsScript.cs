@@ -10,14 +10,14 @@ public class LvlsScript : MonoBehaviour
 {
     //all the stuff we need to lock levels and show stars and title
     GameObject myText;
-    TextMeshPro myText2;
+    TextMeshPro myTitle;
     Material myColor;
     GameObject myStars;
     // Start is called before the first frame update
     void Start()
     {
         myText = gameObject.transform.GetChild(0).gameObject;
-        myText2 = myText.GetComponent<TextMeshPro>();
+        myTitle = myText.GetComponent<TextMeshPro>();
         myStars = gameObject.transform.GetChild(1).gameObject;
     }
 
@@ -72,9 +72,9 @@ public class LvlsScript : MonoBehaviour
         // With lvlO at 3, level 4 locks unless it is tagged Timed.
         if (PlayerPrefs.GetInt("lvlO") < int.Parse(gameObject.name) && gameObject.tag != "Timed")
         {
-            myText2.text = "Locked";
+            myTitle.text = "Locked";
             gameObject.GetComponent<Collider>().enabled = false;
-           myText2.color = Color.black;
+           myTitle.color = Color.black;
 
            
         
@@ -85,7 +85,7 @@ public class LvlsScript : MonoBehaviour
            
            
                 gameObject.GetComponent<Collider>().enabled = true;
-                myText2.text = "Level " + int.Parse(gameObject.name);
+                myTitle.text = "Level " + int.Parse(gameObject.name);
            
             
 
