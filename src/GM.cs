@@ -169,24 +169,18 @@ public class GM : MonoBehaviour
         AfterBomb();
         Blading();
 
-        // The three power-up timers run once per frame; in timed mode, after GameMode2.
         if (PlayerPrefs.GetInt("GameMode") == 1)
         {
             GameMode1();
         }
-        if (PlayerPrefs.GetInt("GameMode") != 2)
-        {
-            StartSativa();
-            StartFreezing();
-            DoublePointsTimer();
-        }
         if (PlayerPrefs.GetInt("GameMode") == 2)
         {
             GameMode2();
-            StartSativa();
-            StartFreezing();
-            DoublePointsTimer();
         }
+        // The three power-up timers run once per frame, after the mode's own update.
+        StartSativa();
+        StartFreezing();
+        DoublePointsTimer();
     }
     void GameMode2()
     {
